@@ -7,9 +7,6 @@ namespace TS.UI
         public CultureInfo Culture { get; set; }
     }
 
-    /// <summary>
-    /// The app's languages; the default starts as the current UI culture.
-    /// </summary>
     public class MultiLanguage
     {
         private static readonly MultiLanguage instance = new MultiLanguage();

@@ -43,6 +43,21 @@ namespace _belroRio.Service
         public WebLogService()
         {
             weblogWrapper = new DllWrapper.Weblog.WeblogWrapper();
+            new Thread(SendQueued) { IsBackground = true }.Start();
+        }
+
+        private void SendQueued()
+        {
+            while (!tokenSource.Token.WaitHandle.WaitOne(100))
+            {
+                lock (messageQueue)
+                {
+                    while (messageQueue.Count > 0)
+                    {
+                        AddUserLogWithResult(messageQueue.Dequeue());
+                    }
+                }
+            }
         }
         public DllWrapper.Weblog.WeblogWrapper WebLog
         {
@@ -65,7 +80,10 @@ namespace _belroRio.Service
         /// </summary>
         public void AddUserLog(WebLogInfo logInfo)
         {
-            messageQueue.Enqueue(logInfo);
+            lock (messageQueue)
+            {
+                messageQueue.Enqueue(logInfo);
+            }
         }
 
         /// <summary>

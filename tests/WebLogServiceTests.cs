@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using DllWrapper.Weblog;
 using TS.UI;
 using Xunit;
@@ -9,7 +10,8 @@ namespace _belroRio.Service.Tests
 {
     public class WebLogServiceTests
     {
-        private readonly string log = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".log");
+        private readonly string log = Path.GetTempFileName();
+        private readonly WebLogInfo record;
 
         public WebLogServiceTests()
         {
@@ -20,28 +22,23 @@ namespace _belroRio.Service.Tests
             app.VersionID = "12";
             app.Version = "1.2";
             MultiLanguage.GetInstance().DefaultLanguage.Culture = new CultureInfo("en-US");
-        }
-
-        private string[] Lines()
-        {
-            return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
+            record = new WebLogInfo(UserOperation.Launch, "a@b.c");
         }
 
         [Fact]
         public void RecordTakesSettingsAndLanguage()
         {
-            WebLogInfo info = new WebLogInfo(UserOperation.Launch, "a@b.c");
-            Assert.Equal(new object[] { 1, 7, 1033, 3, 0, 12, "1.2", "a@b.c", String.Empty }, new object[] { info.OP_ID, info.Product_ID, info.Language_ID, info.Site_ID, info.Activity_ID, info.Version_ID, info.Version, info.Reg_Email, info.Param });
+            Assert.Equal("1 7 1033 3 0 12 1.2 a@b.c ", String.Join(" ", record.OP_ID, record.Product_ID, record.Language_ID, record.Site_ID, record.Activity_ID, record.Version_ID, record.Version, record.Reg_Email, record.Param));
         }
 
         [Fact]
         public void SendAtOnceWritesRecordOrReturnsFailure()
         {
             using WebLogService service = new WebLogService();
-            Assert.Equal(0, service.AddUserLogWithResult(new WebLogInfo(UserOperation.Launch, "a@b.c")));
-            Assert.Equal(new[] { "1\t0\t\t7\t1033\t3\t1.2\ta@b.c\t0\t12" }, Lines());
-            WeblogWrapper.LogPath = Path.Combine(log + ".missing", "weblog.log");
-            Assert.NotEqual(0, service.AddUserLogWithResult(new WebLogInfo(UserOperation.Launch, "a@b.c")));
+            Assert.Equal(0, service.AddUserLogWithResult(record));
+            Assert.Equal(new[] { "1\t0\t\t7\t1033\t3\t1.2\ta@b.c\t0\t12" }, File.ReadAllLines(log));
+            WeblogWrapper.LogPath = Path.Combine(log + "-missing", "x");
+            Assert.NotEqual(0, service.AddUserLogWithResult(record));
         }
 
         [Fact]
@@ -49,7 +46,34 @@ namespace _belroRio.Service.Tests
         {
             using WebLogService service = new WebLogService();
             service.SendGAReport("1", "p", "1.2", "c", "a", "r", "d");
-            Assert.Equal(new[] { "1\tp\t1.2\tc\ta\tr\td" }, Lines());
+            Assert.Equal(new[] { "1\tp\t1.2\tc\ta\tr\td" }, File.ReadAllLines(log));
+        }
+
+        [Fact]
+        public void QueuedRecordsAreSentInOrder()
+        {
+            using WebLogService service = new WebLogService();
+            service.AddUserLog(record);
+            service.AddUserLog(new WebLogInfo(UserOperation.Launch, "second"));
+            SpinWait.SpinUntil(() => File.ReadAllLines(log).Length == 2, 5000);
+            Assert.Matches("a@b.c.*\n.*second", File.ReadAllText(log));
+        }
+
+        [Fact]
+        public void UserGuidIsTheWrappers()
+        {
+            using WebLogService service = new WebLogService();
+            Assert.Equal(service.WebLog.GetUserGuid(), service.UserGUID);
+        }
+
+        [Fact]
+        public void DisposeStopsTheSender()
+        {
+            WebLogService service = new WebLogService();
+            service.Dispose();
+            service.AddUserLog(record);
+            Thread.Sleep(1000);
+            Assert.Empty(File.ReadAllLines(log));
         }
     }
 }
